@@ -1,8 +1,6 @@
 using System.Drawing;
 
 using SourceGrid2;
-using SourceGrid2.Cells.Virtual;
-using SourceGrid2.Cells.Controllers;
 
 using P3Tools.P3;
 

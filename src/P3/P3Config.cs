@@ -1,5 +1,4 @@
 using Multimedia.Midi;
-using P3Tools.Interfaces;
 
 namespace P3Tools.P3;
 
@@ -255,11 +254,11 @@ public class P3Config : P3BasicItem
         {
             if (value == true)
             {
-                DecodedDataBytes[DLOS_MIDI_CLOCK] = Misc.Utilities.SetBitsInByte(DecodedDataBytes[DLOS_MIDI_CLOCK], 0x01);
+                DecodedDataBytes[DLOS_MIDI_CLOCK] = Misc.Utilities.SetBitsInByte(DecodedDataBytes[DLOS_MIDI_CLOCK], 0x02);
             }
             else
             {
-                DecodedDataBytes[DLOS_MIDI_CLOCK] = Misc.Utilities.ClearBitsInByte(DecodedDataBytes[DLOS_MIDI_CLOCK], 0x01);
+                DecodedDataBytes[DLOS_MIDI_CLOCK] = Misc.Utilities.ClearBitsInByte(DecodedDataBytes[DLOS_MIDI_CLOCK], 0x02);
             }
         }
     }

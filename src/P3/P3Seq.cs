@@ -663,7 +663,7 @@ namespace P3Tools.P3
                 }
                 if (l_SysExTxed[7] == l_SysExRxed[7] + 32)
                 {
-                    l_Rtn = (l_IdLength > 0) |
+                    l_Rtn = (l_IdLength == 0) |
                         ArrayFuncs.ArrayBytesAreEqual(l_SysExTxed, l_SysExRxed, 8, l_IdLength);
                 }
             }
