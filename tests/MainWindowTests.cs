@@ -122,7 +122,7 @@ namespace P3Tools.Tests
 			using (frmMain l_Frm = new frmMain())
 			{
 				l_Frm.HandleRxedSysEx(l_Config);
-				l_Frm.HandleRxedSysEx(l_Playlist).ToString();
+				l_Frm.HandleRxedSysEx(l_Playlist);
 				l_Frm.HandleRxedSysEx(l_Pattern);
 				l_Frm.P3.GetUserPartsPlayList(9).Name = "Intro";
 				Pattern(l_Frm, 2, 3, 4).Name = "Lead";

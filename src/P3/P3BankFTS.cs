@@ -22,8 +22,7 @@ public class P3BankFTS : P3BasicItem
     { }
 
     /// <summary>
-    /// Built once and cached in the base property, like the config request: the manufacturer id,
-    /// the 0 'P' '3' header, the request type and 0xF7.
+    /// Built once and cached in the base property, like the config request.
     /// </summary>
     public override SysExMessage RqstSysEx
     {
@@ -31,21 +30,7 @@ public class P3BankFTS : P3BasicItem
         {
             if (base.RqstSysEx == null)
             {
-                byte[] data =
-                [
-                Consts.Instance.ManufacturerId[0],
-                Consts.Instance.ManufacturerId[1],
-                Consts.Instance.ManufacturerId[2],
-
-                0x00,
-                0x50,
-                0x33,
-
-                DataTypeRqst,
-                0xF7
-                ];
-
-                base.RqstSysEx = new SysExMessage(SysExType.Start, data);
+                base.RqstSysEx = BuildRqstSysEx(DataTypeRqst);
             }
 
             return base.RqstSysEx;

@@ -270,6 +270,16 @@ namespace P3Tools.P3
 			}
 		}
 
+		/// <summary>
+		/// A request for an item: the manufacturer id, the 0 'P' '3' header, the request type and
+		/// its id bytes, then 0xF7.
+		/// </summary>
+		protected static SysExMessage BuildRqstSysEx(params byte[] p_TypeAndId)
+		{
+			byte[] l_Header = ArrayFuncs.ConcatByteArrays(Consts.Instance.ManufacturerId, new byte[] { 0x00, 0x50, 0x33 });
+			return new SysExMessage(SysExType.Start, ArrayFuncs.ConcatByteArrays(l_Header, p_TypeAndId, new byte[] { 0xF7 }));
+		}
+
 		// Overloaded and overridden by Pattern so its fields
 		//  (which it inherits) are retained
 		public virtual void CopyFrom(P3BasicItem p_ItemToCopy)

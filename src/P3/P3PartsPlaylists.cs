@@ -43,8 +43,7 @@ public class P3PartsPlaylists : P3BasicItem
     }
 
     /// <summary>
-    /// Built once and cached in the base property: the manufacturer id, the 0 'P' '3' header, the
-    /// request type, the playlist id and 0xF7.
+    /// Built once and cached in the base property; the playlist id follows the request type.
     /// </summary>
     public override SysExMessage RqstSysEx
     {
@@ -52,22 +51,7 @@ public class P3PartsPlaylists : P3BasicItem
         {
             if (base.RqstSysEx == null)
             {
-                byte[] data =
-                [
-                Consts.Instance.ManufacturerId[0],
-                Consts.Instance.ManufacturerId[1],
-                Consts.Instance.ManufacturerId[2],
-
-                0x00,
-                0x50,
-                0x33,
-
-                DataTypeRqst,
-                (byte)GetPartsPlayListId(PBank, PTrack),
-                0xF7
-                ];
-
-                base.RqstSysEx = new SysExMessage(SysExType.Start, data);
+                base.RqstSysEx = BuildRqstSysEx(DataTypeRqst, (byte)GetPartsPlayListId(PBank, PTrack));
             }
 
             return base.RqstSysEx;
