@@ -29,6 +29,11 @@ namespace P3Tools.Tests
 			Assert.Same(l_P3.GetPhysicalPattern(P3Seq.GetPatternId(2, 5, 9)), l_Item);
 			Assert.Equal(Counting(140, 100), l_Item.DecodedDataBytes);
 			Assert.Equal(Bytes(l_Packet), Bytes(l_Item.DataSysEx));
+
+			// Copied into a slot that never received a packet, the data goes out under that slot's id
+			P3BasicItem l_Empty = l_P3.GetPhysicalPattern(P3Seq.GetPatternId(1, 3, 4));
+			l_Empty.CopyFrom(l_Item);
+			Assert.Equal(Bytes(PatternPacket(1, 3, 4, Counting(140, 100))), Bytes(l_Empty.DataSysEx));
 		}
 
 		[Fact]

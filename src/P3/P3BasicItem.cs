@@ -217,10 +217,20 @@ namespace P3Tools.P3
 			get
 			{
 				// The packet is rebuilt from the decoded bytes on every read, so edits made
-				// through DecodedDataBytes reach the output. This needs a packet to have been set
-				// first, because m_SysExAsBytes and m_TypeAndId come only from the setter.
+				// through DecodedDataBytes reach the output. An item that never received a packet
+				// (data copied in) builds one from its request: the same header and id, the data
+				// type 0x20 below the request type, and room for the data and checksum.
 				if (m_DecodedDataBytes != null)
 				{
+					if (m_SysExAsBytes == null)
+					{
+						byte[] l_Rqst = Utilities.SysExAsBytes(RqstSysEx);
+						m_SysExAsBytes = new byte[8 + IdLength + P3Seq.EncodeP3Data(m_DecodedDataBytes).Length + 2];
+						ArrayFuncs.CopyArrayBytes(l_Rqst, 0, ref m_SysExAsBytes, 0, 8 + IdLength);
+						m_SysExAsBytes[7] -= 0x20;
+						m_SysExAsBytes[m_SysExAsBytes.Length - 1] = 0xF7;
+						m_TypeAndId = ArrayFuncs.DuplicateArrayBytes(m_SysExAsBytes, 7, 1 + IdLength);
+					}
 					// Load the encoded data bytes into the SysEx packet array
 					byte[] l_EncodedDataBytes = P3Seq.EncodeP3Data(m_DecodedDataBytes);
 					// Offset 7 is the type byte in the array that includes 0xF0. The encoded data
