@@ -78,6 +78,7 @@ namespace P3Tools
             this.rdoGrid.Size = new System.Drawing.Size(200, 16);
             this.rdoGrid.TabIndex = 52;
             this.rdoGrid.Text = "Use drum selected above";
+            this.rdoGrid.CheckedChanged += new System.EventHandler(this.RdoSourceCheckedChanged);
             // 
             // grdKits
             // 
@@ -179,6 +180,7 @@ namespace P3Tools
             this.rdoNote.Size = new System.Drawing.Size(200, 16);
             this.rdoNote.TabIndex = 53;
             this.rdoNote.Text = "Use note selected below";
+            this.rdoNote.CheckedChanged += new System.EventHandler(this.RdoSourceCheckedChanged);
             // 
             // frmDrumSelect
             // 
@@ -269,8 +271,11 @@ namespace P3Tools
             }
             grdKits.Selection.EnableMultiSelection = false;
 
-            // This throws when no kits were loaded, because the column count is then zero.
-            grdKits.Columns[0].AutoSizeMode = SourceGrid2.AutoSizeMode.EnableStretch;
+            // With no kits loaded there is no column to stretch.
+            if (grdKits.ColumnsCount > 0)
+            {
+                grdKits.Columns[0].AutoSizeMode = SourceGrid2.AutoSizeMode.EnableStretch;
+            }
             grdKits.Columns.AutoSize(true);
 
         }
@@ -417,6 +422,14 @@ namespace P3Tools
         }
 
         private void CboDrumVelocitySelectedIndexChanged(object sender, EventArgs e)
+        {
+            SetEnables();
+        }
+
+        /// <summary>
+        /// A radio button clicked directly changes the source, so the buttons follow it.
+        /// </summary>
+        private void RdoSourceCheckedChanged(object sender, EventArgs e)
         {
             SetEnables();
         }

@@ -91,10 +91,7 @@ namespace P3Tools
 			for (i=0; i<8; i++)
 			{
 				grdMidiChnls[0, i+1] = new SourceGrid2.Cells.Real.ColumnHeader((i+1).ToString(), visualColumnHeader, SourceGrid2.BehaviorModels.ColumnHeader.NoSortNoResizeHeader);
-				// Header cell i+1 is created but width is set on column i, so columns 0..7 get 50
-				// here and column 8 keeps its default until AutoSize runs; column 9 is set
-				// separately below.
-				grdMidiChnls.Columns[i].Width = 50;
+				grdMidiChnls.Columns[i+1].Width = 50;
 			}
 			grdMidiChnls[0, 9] = new SourceGrid2.Cells.Real.ColumnHeader("PGM", visualColumnHeader, SourceGrid2.BehaviorModels.ColumnHeader.NoSortNoResizeHeader);
 			grdMidiChnls.Columns[9].Width = 50;

@@ -441,14 +441,15 @@ namespace P3Tools {
 				                          );
 
 				// A TrackBar throws if a stored value is outside its range (1-256, 1-128,
-				// -64..63). The empty catch then silently skips every later control.
+				// -64..63). The bar length and repeat count getters stay inside theirs; a stored
+				// transpose beyond -64..63 is shown at the nearest end.
 				trkGbarLength.Value = m_PartPlaylists.GlobalBarLength;
 				lblGbarValue.Text = trkGbarLength.Value.ToString();
 				
 				trkChainRepeatCount.Value = m_PartPlaylists.PartChainRepeatCount;
 				lblChainRepeatCount.Text = trkChainRepeatCount.Value.ToString();
 				
-				trkTranspose.Value = m_PartPlaylists.Transpose;
+				trkTranspose.Value = Math.Max(trkTranspose.Minimum, Math.Min(trkTranspose.Maximum, (int)m_PartPlaylists.Transpose));
 				lblTranspose.Text = trkTranspose.Value.ToString();
 			}
 			catch {

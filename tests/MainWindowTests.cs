@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using P3Tools.DrumSelection;
 using P3Tools.P3;
 using Xunit;
 using static P3Tools.Tests.TestHelpers;
@@ -197,10 +198,15 @@ namespace P3Tools.Tests
 			using (frmMain l_Frm = new frmMain())
 			{
 				l_Frm.Show();
-				l_Frm.HandleRxedSysEx(Packet(2, new byte[] { 2 }, new byte[147]));
+				byte[] l_Data = new byte[147];
+				l_Data[4] = 100;
+				l_Frm.HandleRxedSysEx(Packet(2, new byte[] { 2 }, l_Data));
+				int l_Shown = 0;
 
 				OnNextDialog(p_Dialog =>
 				{
+					// A stored transpose beyond the slider's -64..63 shows as its nearest end.
+					l_Shown = Control<TrackBar>(p_Dialog, "trkTranspose").Value;
 					Control<TextBox>(p_Dialog, "txtName").Text = "Verse";
 					Control<TrackBar>(p_Dialog, "trkTranspose").Value = -5;
 					ClickButton(p_Dialog, "btnSaveAndTx");
@@ -208,6 +214,7 @@ namespace P3Tools.Tests
 				DoubleClickCell(Grid(l_Frm), 1, 1 + 2);
 
 				P3PartsPlaylists l_PartPL = l_Frm.P3.GetUserPartsPlayList(0, 2);
+				Assert.Equal(63, l_Shown);
 				Assert.Equal(-5, l_PartPL.Transpose);
 				Assert.Equal(1, l_PartPL.GlobalBarLength);
 				Assert.Equal("Verse", Grid(l_Frm)[1, 3].Value);
@@ -222,9 +229,15 @@ namespace P3Tools.Tests
 				l_Frm.Show();
 				l_Frm.HandleRxedSysEx(PatternPacket(1, 0, 2, Enumerable.Range(0, 140).Select(p_Value => (byte)(p_Value % 3 == 0 ? 0x81 : 0x01)).ToArray()));
 				bool l_GridChosen = false;
+				bool l_SaveWithoutDrum = true;
 
 				OnNextDialog(p_Dialog =>
 				{
+					// The grid chosen by its radio button, with no drum focused, leaves nothing to save.
+					Control<ComboBox>(p_Dialog, "cboDrumNote").SelectedIndex = 40;
+					Control<ComboBox>(p_Dialog, "cboDrumVelocity").SelectedIndex = 100;
+					Control<RadioButton>(p_Dialog, "rdoGrid").PerformClick();
+					l_SaveWithoutDrum = Control<Button>(p_Dialog, "btnSave").Enabled;
 					FocusCell(Control<SourceGrid2.Grid>(p_Dialog, "grdKits"), 1, 0);
 					l_GridChosen = Control<RadioButton>(p_Dialog, "rdoGrid").Checked;
 					Control<ComboBox>(p_Dialog, "cboDrumVelocity").SelectedIndex = 100;
@@ -233,6 +246,7 @@ namespace P3Tools.Tests
 				FocusCell(Grid(l_Frm), 1 + 8, 1 + 8 + 2);
 				ClickMenu(l_Frm, "Pattern", "Drum Select...");
 
+				Assert.False(l_SaveWithoutDrum);
 				Assert.True(l_GridChosen);
 				byte[] l_Data = Pattern(l_Frm, 1, 0, 2).DecodedDataBytes;
 				for (int l_Step = 0; l_Step < 16; l_Step++)
@@ -247,6 +261,23 @@ namespace P3Tools.Tests
 				int l_Failed;
 				l_Frm.ReceiveAll(out l_Failed);
 				Assert.Equal(35, Pattern(l_Frm, 1, 0, 2).DecodedDataBytes[1]);
+			}
+
+			// Without drumkits.txt no kit is read, and the dialog still opens.
+			DrumKit[] l_Kits = new DrumKit[DrumSet.Instance.Count];
+			DrumSet.Instance.CopyTo(l_Kits, 0);
+			DrumSet.Instance.Clear();
+			try
+			{
+				using (frmDrumSelect l_Drum = new frmDrumSelect())
+				{
+					l_Drum.Show();
+					Assert.False(Control<Button>(l_Drum, "btnSave").Enabled);
+				}
+			}
+			finally
+			{
+				DrumSet.Instance.AddRange(l_Kits);
 			}
 		}
 
