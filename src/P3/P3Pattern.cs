@@ -145,12 +145,12 @@ namespace P3Tools.P3
                         Consts.Instance.ManufacturerId[1],
                         Consts.Instance.ManufacturerId[2],
                         0x00,
-                        DLOS_AUXB_START,
-                        0x33,
+                        0x50,	// 'P'
+                        0x33,	// '3'
                         DataTypeRqst,
                         (byte)((PBank<<3)+PTrack),
                         (byte)PPattern,
-                        (byte)0xF7
+                        0xF7
                     };
                     base.RqstSysEx = new SysExMessage(SysExType.Start, bytesToEncode);
                 }
@@ -332,25 +332,25 @@ namespace P3Tools.P3
             get {
                 if (HasNewAccumulatorConfig)
                     return Utilities.BitsInByteAreSet(DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG], 
-                            DLOS_AUXA_START);
+                            0x40);
                 return Utilities.BitsInByteAreSet(DecodedDataBytes[DLOS_ACC_CONFIG], 
-                            DLOS_AUXA_START);
+                            0x40);
             }
             set
             {
                 if (value)
                 {
                     DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG] = Utilities.SetBitsInByte(DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG],
-                        DLOS_AUXA_START);
+                        0x40);
                     DecodedDataBytes[DLOS_ACC_CONFIG] = Utilities.SetBitsInByte(DecodedDataBytes[DLOS_ACC_CONFIG],
-                        DLOS_AUXA_START);
+                        0x40);
                 }
                 else
                 {
                     DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG] = Utilities.ClearBitsInByte(DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG],
-                        DLOS_AUXA_START);
+                        0x40);
                     DecodedDataBytes[DLOS_ACC_CONFIG] = Utilities.ClearBitsInByte(DecodedDataBytes[DLOS_ACC_CONFIG],
-                        DLOS_AUXA_START);
+                        0x40);
                 }
             }
         }
@@ -524,7 +524,7 @@ namespace P3Tools.P3
         {
             get 
             {
-                LimitBehaviour l__rval;
+                LimitBehaviour lRval;
                 byte cBits;
                 if (HasNewAccumulatorConfig)
                     cBits = Utilities.GetValueInByte(DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG], 
@@ -534,16 +534,16 @@ namespace P3Tools.P3
                         Utilities.ByteMask("00110000"));
                 switch(cBits)
                 {
-                    case 2: l__rval = LimitBehaviour.ReverseToZero;
+                    case 2: lRval = LimitBehaviour.ReverseToZero;
                         break;
-                    case 3: l__rval = LimitBehaviour.ReverseBiPolar;
+                    case 3: lRval = LimitBehaviour.ReverseBiPolar;
                         break;
-                    case 1: l__rval = LimitBehaviour.Clip;
+                    case 1: lRval = LimitBehaviour.Clip;
                         break;
-                    default: l__rval = LimitBehaviour.ReturnToZero;
+                    default: lRval = LimitBehaviour.ReturnToZero;
                         break;
                 }
-                return l__rval;
+                return lRval;
             }
             set 
             { 
@@ -566,7 +566,7 @@ namespace P3Tools.P3
         {
             get
             {
-                LimitBehaviour l__rval;
+                LimitBehaviour lRval;
                 byte cBits;
                 if (HasNewAccumulatorConfig)
                     cBits = Utilities.GetValueInByte(DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG], 
@@ -576,16 +576,16 @@ namespace P3Tools.P3
                         Utilities.ByteMask("11000000"));
                 switch(cBits)
                 {
-                    case 2: l__rval = LimitBehaviour.ReverseToZero;
+                    case 2: lRval = LimitBehaviour.ReverseToZero;
                         break;
-                    case 3: l__rval = LimitBehaviour.ReverseBiPolar;
+                    case 3: lRval = LimitBehaviour.ReverseBiPolar;
                         break;
-                    case 1: l__rval = LimitBehaviour.Clip;
+                    case 1: lRval = LimitBehaviour.Clip;
                         break;
-                    default: l__rval = LimitBehaviour.ReturnToZero;
+                    default: lRval = LimitBehaviour.ReturnToZero;
                         break;
                 }
-                return l__rval;
+                return lRval;
             }
             set 
             {
@@ -606,7 +606,7 @@ namespace P3Tools.P3
         {
             get 
             {
-                LimitBehaviour l__rval;
+                LimitBehaviour lRval;
                 byte cBits;
                 if (HasNewAccumulatorConfig)
                     cBits = Utilities.GetValueInByte(DecodedDataBytes[DLOS_NEW_ACC_STATUS_CONFIG], 
@@ -616,16 +616,16 @@ namespace P3Tools.P3
                         Utilities.ByteMask("00110000"));
                 switch(cBits)
                 {
-                    case 2: l__rval = LimitBehaviour.ReverseToZero;
+                    case 2: lRval = LimitBehaviour.ReverseToZero;
                         break;
-                    case 3: l__rval = LimitBehaviour.ReverseBiPolar;
+                    case 3: lRval = LimitBehaviour.ReverseBiPolar;
                         break;
-                    case 1: l__rval = LimitBehaviour.Clip;
+                    case 1: lRval = LimitBehaviour.Clip;
                         break;
-                    default: l__rval = LimitBehaviour.ReturnToZero;
+                    default: lRval = LimitBehaviour.ReturnToZero;
                         break;
                 }
-                return l__rval;
+                return lRval;
             }
             set 
             { 
@@ -649,7 +649,7 @@ namespace P3Tools.P3
         {
             get
             { 
-                ResultBehaviour l__rval;
+                ResultBehaviour lRval;
                 byte cBits;
                 if (HasNewAccumulatorConfig)
                     cBits = Utilities.GetValueInByte(DecodedDataBytes[DLOS_NEW_ACC_NOTE_CONFIG], 
@@ -658,10 +658,10 @@ namespace P3Tools.P3
                     cBits = Utilities.GetValueInByte(DecodedDataBytes[DLOS_NOTE_ACC_RESULT_BEHAVE],
                         Utilities.ByteMask("10000000"));
                 if (cBits == 1) 
-                    l__rval = ResultBehaviour.Wrap;
+                    lRval = ResultBehaviour.Wrap;
                 else 
-                    l__rval = ResultBehaviour.Clip;
-                return l__rval;
+                    lRval = ResultBehaviour.Clip;
+                return lRval;
             }
             set 
             {
@@ -682,7 +682,7 @@ namespace P3Tools.P3
         {
             get 
             {
-                ResultBehaviour l__rval;
+                ResultBehaviour lRval;
                 byte cBits;
                 if (HasNewAccumulatorConfig)
                     cBits = Utilities.GetValueInByte(
@@ -693,10 +693,10 @@ namespace P3Tools.P3
                         DecodedDataBytes[DLOS_VELOCITY_ACC_RESULT_BEHAVE],
                         Utilities.ByteMask("10000000"));
                 if (cBits == 1) 
-                    l__rval = ResultBehaviour.Wrap;
+                    lRval = ResultBehaviour.Wrap;
                 else 
-                    l__rval = ResultBehaviour.Clip;
-                return l__rval;
+                    lRval = ResultBehaviour.Clip;
+                return lRval;
             }
             set 
             {
@@ -717,7 +717,7 @@ namespace P3Tools.P3
         {
             get
             {
-                ResultBehaviour l__rval;
+                ResultBehaviour lRval;
                 byte cBits;
                 if (HasNewAccumulatorConfig)
                     cBits = Utilities.GetValueInByte(
@@ -728,10 +728,10 @@ namespace P3Tools.P3
                         DecodedDataBytes[DLOS_AUXD_ACC_RESULT_BEHAVE],
                         Utilities.ByteMask("10000000"));
                 if (cBits == 1) 
-                    l__rval = ResultBehaviour.Wrap;
+                    lRval = ResultBehaviour.Wrap;
                 else 
-                    l__rval = ResultBehaviour.Clip;
-                return l__rval;
+                    lRval = ResultBehaviour.Clip;
+                return lRval;
             }
             set 
             {
@@ -755,8 +755,7 @@ namespace P3Tools.P3
         {
             get 
             { 
-                byte lTimebase = Utilities.GetValueInByte(DecodedDataBytes[DLOS_TIMEBASE], Utilities.ByteMask("11110000"));
-                return lTimebase; 
+                return Utilities.GetValueInByte(DecodedDataBytes[DLOS_TIMEBASE], Utilities.ByteMask("11110000"));
             }
             set 
             {
@@ -771,12 +770,11 @@ namespace P3Tools.P3
         public byte LastStep 
         {
             get { 
-                byte lLastStep = Utilities.GetValueInByte(DecodedDataBytes[DLOS_TIMEBASE], Utilities.ByteMask("00001111"));
-                return lLastStep; 
+                return Utilities.GetValueInByte(DecodedDataBytes[DLOS_PATTERN_LAST_STEP], Utilities.ByteMask("00001111"));
             }
             set 
             { 
-                DecodedDataBytes[DLOS_TIMEBASE] = Utilities.SetValueInByte(DecodedDataBytes[DLOS_TIMEBASE], Utilities.ByteMask("00001111"), value);
+                DecodedDataBytes[DLOS_PATTERN_LAST_STEP] = Utilities.SetValueInByte(DecodedDataBytes[DLOS_PATTERN_LAST_STEP], Utilities.ByteMask("00001111"), value);
             }
         }
 
@@ -786,8 +784,7 @@ namespace P3Tools.P3
         public byte Direction
         {
             get { 
-                byte lStatus = Utilities.GetValueInByte(DecodedDataBytes[DLOS_DIRECTION], Utilities.ByteMask("00001111"));
-                return lStatus; 
+                return Utilities.GetValueInByte(DecodedDataBytes[DLOS_DIRECTION], Utilities.ByteMask("00001111"));
             }
             set 
             {
@@ -1080,8 +1077,8 @@ namespace P3Tools.P3
         {
             // Velocity bytes 16-31, all 16 steps; bit 7 of each is kept.
             for(int i=0;i<16;i++) {
-                DecodedDataBytes[16+i] = 
-                    Utilities.SetValueInByte(DecodedDataBytes[16+i], Utilities.ByteMask("01111111"), Velocity);
+                DecodedDataBytes[DLOS_PATTERN_VELOCITY_START+i] = 
+                    Utilities.SetValueInByte(DecodedDataBytes[DLOS_PATTERN_VELOCITY_START+i], Utilities.ByteMask("01111111"), Velocity);
             }
         }
 
@@ -1092,8 +1089,8 @@ namespace P3Tools.P3
         {
             // Clears bit 6 (0x40) of status bytes 48-63 and leaves bit 7, which HasNotes reads.
             for(int i=0;i<16;i++) {
-                DecodedDataBytes[48+i] = 
-                    Utilities.SetValueInByte(DecodedDataBytes[48+i], 0x40, 0);
+                DecodedDataBytes[DLOS_PATTERN_STATUS_START+i] = 
+                    Utilities.SetValueInByte(DecodedDataBytes[DLOS_PATTERN_STATUS_START+i], 0x40, 0);
             }
         }
     }
