@@ -110,7 +110,7 @@ namespace P3Tools.P3
             int l_TypeId = p_SysEx[6];
             switch (l_TypeId)
             {
-                case 4:	// P3 System Config
+                case P3Config.DataType:	// P3 System Config
                     l_P3Item = StoreRxedConfig(p_SysEx);
                     if (FromP3)
                     {
@@ -119,13 +119,13 @@ namespace P3Tools.P3
                         m_MemoryOsVersion = ((P3Config)l_P3Item).MemoryOsVersion;
                     }
                     break;
-                case 3:	// Bank FTS
+                case P3BankFTS.DataType:	// Bank FTS
                     l_P3Item = StoreRxedBankFTS(p_SysEx);
                     break;
-                case 2:	// Parts playlist
+                case P3PartsPlaylists.DataType:	// Parts playlist
                     l_P3Item = StoreRxedPartPlaylist(p_SysEx);
                     break;
-                case 1:	// Pattern
+                case P3Pattern.DataType:	// Pattern
                     l_P3Item = StoreRxedPattern(p_SysEx);
                     break;
                 default:
@@ -183,16 +183,16 @@ namespace P3Tools.P3
             int l_TypeId = p_SysEx[6];
             switch (l_TypeId)
             {
-                case 4:	// P3 System Config
+                case P3Config.DataType:	// P3 System Config
                     l_Rtn = (p_SysEx.Length == 169);
                     break;
-                case 3:	// Bank FTS
+                case P3BankFTS.DataType:	// Bank FTS
                     l_Rtn = (p_SysEx.Length == 57);
                     break;
-                case 2:	// Parts playlist
+                case P3PartsPlaylists.DataType:	// Parts playlist
                     l_Rtn = (p_SysEx.Length == 178);
                     break;
-                case 1:	// Pattern
+                case P3Pattern.DataType:	// Pattern
                     l_Rtn = (p_SysEx.Length == 171);
                     break;
 
@@ -256,16 +256,16 @@ namespace P3Tools.P3
                 // unknown type falls back to 8.
                 switch (l_SysExAsBytes[7])
                 {
-                    case 4:	// P3 System Config
+                    case P3Config.DataType:	// P3 System Config
                         l_IdxOfEncodedData = 8;
                         break;
-                    case 3:	// Bank FTS
+                    case P3BankFTS.DataType:	// Bank FTS
                         l_IdxOfEncodedData = 8;
                         break;
-                    case 2:	// Parts playlist
+                    case P3PartsPlaylists.DataType:	// Parts playlist
                         l_IdxOfEncodedData = 9;
                         break;
-                    case 1:	// Pattern
+                    case P3Pattern.DataType:	// Pattern
                         l_IdxOfEncodedData = 10;
                         break;
                     default:
@@ -648,16 +648,16 @@ namespace P3Tools.P3
                 // 4). The index is 7 because these are byte arrays that include the leading 0xF0.
                 switch (l_SysExTxed[7])
                 {
-                    case 0x24:	// Config request
+                    case P3Config.DataTypeRqst:	// Config request
                         l_IdLength = 0;
                         break;
-                    case 0x23:	// Bank FTS request
+                    case P3BankFTS.DataTypeRqst:	// Bank FTS request
                         l_IdLength = 0;
                         break;
-                    case 0x22:	// Parts playlist request
+                    case P3PartsPlaylists.DataTypeRqst:	// Parts playlist request
                         l_IdLength = 1;
                         break;
-                    case 0x21:	// Pattern request
+                    case P3Pattern.DataTypeRqst:	// Pattern request
                         l_IdLength = 2;
                         break;
                 }
@@ -717,8 +717,7 @@ namespace P3Tools.P3
         // Rx'ed part, playlist values
         public P3PartsPlaylists GetUserPartsPlayList(int p_PartsPlayListId)
         {
-            P3PartsPlaylists l_P3PList = m_P3PartsPlaylistsSet[p_PartsPlayListId];
-            return l_P3PList;
+            return m_P3PartsPlaylistsSet[p_PartsPlayListId];
         }
 
         public P3PartsPlaylists GetUserPartsPlayList(int p_UserBank, int p_UserId)
@@ -787,8 +786,7 @@ namespace P3Tools.P3
         // Rx'ed pattern values
         public ArrayList GetAllPatterns()
         {
-            ArrayList l_AllValues = new ArrayList(m_P3PatternSet.Values);
-            return l_AllValues;
+            return new ArrayList(m_P3PatternSet.Values);
         }
 
         public ArrayList GetAllUBankPatterns(int p_UBank)
@@ -831,8 +829,7 @@ namespace P3Tools.P3
 
         public P3Pattern GetPhysicalPattern(int p_PatternId)
         {
-            P3Pattern l_P3Pattern = m_P3PatternSet[p_PatternId];
-            return l_P3Pattern;
+            return m_P3PatternSet[p_PatternId];
         }
 
         public P3Pattern SetPatternUserValues(int p_UserBank, int p_UserTrack, int p_UserPattern)
