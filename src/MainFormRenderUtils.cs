@@ -36,11 +36,11 @@ namespace P3Tools
 
             // In expanded view each bank takes NumOfUserTracks rows. In compressed view it takes
             // one row. RenderBankPartPlaylists relies on the same layout.
-            for (int b = 0; b < (int)p_P3CtrlSet.P3.NumOfUserBanks; b++)
+            for (int b = 0; b < p_P3CtrlSet.P3.NumOfUserBanks; b++)
             {
                 if (!Consts.Instance.CompressedView)
                 {
-                    for (int p = 0; p < (int)p_P3CtrlSet.P3.NumOfUserTracks; p++)
+                    for (int p = 0; p < p_P3CtrlSet.P3.NumOfUserTracks; p++)
                     {
                         try
                         {
@@ -112,7 +112,7 @@ namespace P3Tools
 					{
 						// This cell spans several rows because of the way 
 						// this value is used for all tracks of a bank.
-                        cpart.RowSpan = (int)p_P3CtrlSet.P3.NumOfUserTracks;
+                        cpart.RowSpan = p_P3CtrlSet.P3.NumOfUserTracks;
 					}
 					else
 					{
@@ -132,11 +132,11 @@ namespace P3Tools
 		{
             int col = StartColumn;
 
-            for (int x1  = 0; x1 < (int)p_P3CtrlSet.P3.NumOfUserPatternsPerTrack ; x1 ++)
+            for (int patt = 0; patt < p_P3CtrlSet.P3.NumOfUserPatternsPerTrack; patt++)
 			{
                 // One cell per pattern slot, placed from StartColumn. The returned column is where
                 // the next block starts.
-                P3Pattern cpatt = p_P3CtrlSet.P3.SetPatternUserValues(Bank, Track, x1);
+                P3Pattern cpatt = p_P3CtrlSet.P3.SetPatternUserValues(Bank, Track, patt);
                 P3VisualItem cell = cpatt.VisualItem;
                 cell.BackColor = SelectColor(Bank, Track, BackColor1, BackColor2, BackColor3, BackColor4);
                 cell.Refresh();

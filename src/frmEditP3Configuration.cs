@@ -169,10 +169,10 @@ namespace P3Tools
 			// passed as the item to select.
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboThruChnl,
 				P3Tools.Misc.ScreenUtilities.Instance.ConfigThruChnlDescriptionList,
-				(int)m_Cfg.ThruChannel);
+				m_Cfg.ThruChannel);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRecordChnl,
 				P3Tools.Misc.ScreenUtilities.Instance.ConfigRecordChnlDescriptionList,
-				(int)m_Cfg.RecordChannel);
+				m_Cfg.RecordChannel);
 			chkApplyFtsToThru.Checked=m_Cfg.ApplyFtsToThruNotes;
 			chkQuickPtnSelect.Checked=m_Cfg.QuickPatternSelect;
 			chkHoldChainMute.Checked=m_Cfg.HoldChainMute;
@@ -202,22 +202,22 @@ namespace P3Tools
 			
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboLkrrLow,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.RandomizerNoteBase);
+				m_Cfg.RandomizerNoteBase);
 			// The high combo is seeded with base plus range because the config stores a base and a
 			// width rather than two endpoints. Example: base 36 and range 24 select 60.
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboLkrrHigh,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)(m_Cfg.RandomizerNoteBase + m_Cfg.RandomizerNoteRange));
+				m_Cfg.RandomizerNoteBase + m_Cfg.RandomizerNoteRange);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboUkrrLow,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiCtrlValuesDescriptionList,
-				(int)m_Cfg.RandomizerCtrlBase);
+				m_Cfg.RandomizerCtrlBase);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboUkrrHigh,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiCtrlValuesDescriptionList,
-				(int)(m_Cfg.RandomizerCtrlBase + m_Cfg.RandomizerCtrlRange));
+				m_Cfg.RandomizerCtrlBase + m_Cfg.RandomizerCtrlRange);
 			
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote1,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote1);
+				m_Cfg.BaseNote1);
 			// Same base plus range to endpoint conversion as the randomizer pairs; SaveData
 			// reverses it with high minus low.
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange1,
@@ -225,43 +225,43 @@ namespace P3Tools
 				m_Cfg.BaseNote1 + m_Cfg.NoteRange1);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote2,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote2);
+				m_Cfg.BaseNote2);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange2,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote2 + m_Cfg.NoteRange2);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote3,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote3);
+				m_Cfg.BaseNote3);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange3,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote3 + m_Cfg.NoteRange3);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote4,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote4);
+				m_Cfg.BaseNote4);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange4,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote4 + m_Cfg.NoteRange4);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote5,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote5);
+				m_Cfg.BaseNote5);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange5,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote5 + m_Cfg.NoteRange5);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote6,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote6);
+				m_Cfg.BaseNote6);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange6,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote6 + m_Cfg.NoteRange6);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote7,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote7);
+				m_Cfg.BaseNote7);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange7,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote7 + m_Cfg.NoteRange7);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboBaseNote8,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
-				(int)m_Cfg.BaseNote8);
+				m_Cfg.BaseNote8);
 			P3Tools.Misc.ScreenUtilities.FillCombo(cboRange8,
 				P3Tools.Misc.ScreenUtilities.Instance.MidiNoteNumsDescriptionList,
 				m_Cfg.BaseNote8 + m_Cfg.NoteRange8);

@@ -425,19 +425,19 @@ namespace P3Tools {
 				if (chkDisplayFlats.Checked) {
 					ScreenUtilities.FillCombo(cboFtsNote,
 											  ScreenUtilities.Instance.FTSFlatRootNotesDescriptionList,        
-											  (int)mFTSRoot
+											  mFTSRoot
 											  );
 				}
 				else {
 					ScreenUtilities.FillCombo(cboFtsNote,
 											  ScreenUtilities.Instance.FTSSharpRootNotesDescriptionList,        
-											  (int)mFTSRoot
+											  mFTSRoot
 											  );
 				}
 
 				ScreenUtilities.FillCombo(cboFtsScale,
 				                          ScreenUtilities.Instance.FTSScaleLongNamesDescriptionList,        
-				                          (int)m_PartPlaylists.FTSScale
+				                          m_PartPlaylists.FTSScale
 				                          );
 
 				// A TrackBar throws if a stored value is outside its range (1-256, 1-128,
@@ -449,7 +449,7 @@ namespace P3Tools {
 				trkChainRepeatCount.Value = m_PartPlaylists.PartChainRepeatCount;
 				lblChainRepeatCount.Text = trkChainRepeatCount.Value.ToString();
 				
-				trkTranspose.Value = Math.Max(trkTranspose.Minimum, Math.Min(trkTranspose.Maximum, (int)m_PartPlaylists.Transpose));
+				trkTranspose.Value = Math.Max(trkTranspose.Minimum, Math.Min(trkTranspose.Maximum, m_PartPlaylists.Transpose));
 				lblTranspose.Text = trkTranspose.Value.ToString();
 			}
 			catch {
@@ -497,13 +497,13 @@ namespace P3Tools {
 			if (chkDisplayFlats.Checked) {
 				ScreenUtilities.FillCombo(cboFtsNote,
 										  ScreenUtilities.Instance.FTSFlatRootNotesDescriptionList,        
-										  (int)mFTSRoot
+										  mFTSRoot
 										  );
 			}
 			else {
 				ScreenUtilities.FillCombo(cboFtsNote,
 										  ScreenUtilities.Instance.FTSSharpRootNotesDescriptionList,        
-										  (int)mFTSRoot
+										  mFTSRoot
 										  );
 			}
 		}
