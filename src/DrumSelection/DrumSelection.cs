@@ -139,7 +139,7 @@ namespace P3Tools.DrumSelection
 
         public void CopyTo(DrumDefinition[] array, int index)
         {
-            (List).CopyTo(array, index);
+            List.CopyTo(array, index);
         }
 
         public int IndexOf(DrumDefinition val) { return (List.IndexOf(val)); }
@@ -170,7 +170,7 @@ namespace P3Tools.DrumSelection
 
             public DrumDefinitionEnumerator(DrumKit mappings)
             {
-                this.temp = (IEnumerable)(mappings);
+                this.temp = mappings;
                 this.baseEnumerator = temp.GetEnumerator();
             }
 
@@ -335,7 +335,7 @@ namespace P3Tools.DrumSelection
 
         public void CopyTo(DrumKit[] array, int index)
         {
-            (List).CopyTo(array, index);
+            List.CopyTo(array, index);
         }
 
         public int IndexOf(DrumKit val) { return (List.IndexOf(val)); }
@@ -377,7 +377,7 @@ namespace P3Tools.DrumSelection
 
             public DrumKitEnumerator(DrumSet mappings)
             {
-                this.temp = (IEnumerable)(mappings);
+                this.temp = mappings;
                 this.baseEnumerator = temp.GetEnumerator();
             }
 

@@ -147,7 +147,7 @@ namespace P3Tools.P3
 
             public P3AuxEventEnumerator(P3AuxEventList mappings)
             {
-                this.temp = (IEnumerable)(mappings);
+                this.temp = mappings;
                 this.baseEnumerator = temp.GetEnumerator();
             }
 

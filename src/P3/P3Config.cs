@@ -118,8 +118,7 @@ public class P3Config : P3BasicItem
             {
                 // The raw byte is cast without any check, so a value other than 3, 6 or 12 yields
                 // a BankMode with no named member.
-                byte rawMode = DecodedDataBytes[DLOS_BANK_MODE];
-                return (BankMode)rawMode;
+                return (BankMode)DecodedDataBytes[DLOS_BANK_MODE];
             }
             return m_OfflineMode;
         }
